@@ -38,9 +38,31 @@ public class GameTests {
 		Assert.True (done ());
 	}
 
+	// Starts a round and waits out its countdown of five seconds.
 	static void Round () {
 		Engine.Run (0, "g");
-		Engine.Run (5);
+		Assert.True (Shows ("Starting in 5"));
+		Engine.Run (4.9f);
+		Assert.True (mainScript.pauses > 0);
+		Engine.Run (0.2f);
+		Assert.Equal (0, mainScript.pauses);
+	}
+
+	// Plays rounds until each bird has reached the goal first once, announcing the right bird or the wrong one.
+	void Judge (bool right) {
+		for (int seen = 0; seen != 3; seen |= main.whichWon) {
+			Engine.Run (0, "space");
+			Round ();
+			Assert.InRange (mainScript.goal, main.totCh, main.totCh + 10);
+			Until (() => main.whichWon != 0);
+			Assert.Equal (main.whichWon == 2, mainScript.bird01 >= mainScript.goal);
+			Assert.Equal (mainScript.goal, main.whichWon == 2 ? mainScript.bird01 : mainScript.bird02);
+			int points = mainScript.POINTS;
+			Engine.Run (0, (main.whichWon == 2) == right ? "l" : "a");
+			Assert.Equal (3, mainScript.state);
+			Assert.Equal (!right, mainScript.missed);
+			Assert.Equal (points + (right ? main.ROUNDINC : -main.ROUNDINC), mainScript.POINTS);
+		}
 	}
 
 	[Fact]
@@ -116,17 +138,7 @@ public class GameTests {
 	[Fact]
 	public void RoundWonByTheFirstBirdsLetter () {
 		Menu ();
-		Engine.Run (0, "g");
-		Assert.InRange (mainScript.goal, 5, 15);
-		Assert.True (Shows ("Starting in 5"));
-		Engine.Run (4.9f);
-		Assert.True (mainScript.pauses > 0);
-		Engine.Run (0.2f);
-		Until (() => main.whichWon != 0);
-		Assert.Equal (main.whichWon == 2, mainScript.bird01 >= mainScript.goal);
-		Engine.Run (0, main.whichWon == 2 ? "l" : "a");
-		Assert.Equal (3, mainScript.state);
-		Assert.Equal (main.ROUNDINC, mainScript.POINTS);
+		Judge (true);
 		Assert.True (Shows ("You got it!"));
 		Assert.Equal (new Color (1, 1, 0.5f), Find ("Main Camera").GetComponent<Camera> ().backgroundColor);
 	}
@@ -134,15 +146,13 @@ public class GameTests {
 	[Fact]
 	public void ResultWrongLetterMissesAndSpaceKeepsTheScore () {
 		Menu ();
-		Round ();
-		Until (() => main.whichWon != 0);
-		Engine.Run (0, main.whichWon == 2 ? "a" : "l");
+		Judge (false);
 		Assert.True (Shows ("You missed it."));
 		Assert.Equal (Color.red, Find ("Main Camera").GetComponent<Camera> ().backgroundColor);
 		Engine.Run (0, "space");
 		Engine.Run (0);
 		Assert.Equal (0, mainScript.state);
-		Assert.True (Shows ("Score: " + -main.ROUNDINC));
+		Assert.True (Shows ("Score: " + mainScript.POINTS));
 	}
 
 	[Fact]
@@ -162,7 +172,7 @@ public class GameTests {
 		Round ();
 		Until (() => mainScript.state == 3);
 		Assert.True (mainScript.missed);
-		Assert.True (Math.Max (mainScript.bird01, mainScript.bird02) > mainScript.goal + 5);
+		Assert.Equal (mainScript.goal + 6, Math.Max (mainScript.bird01, mainScript.bird02));
 		Assert.Equal (-2 * main.ROUNDINC, mainScript.POINTS);
 	}
 
