@@ -47,7 +47,7 @@ namespace UnityEngine {
 
 	public class Component : Object {
 		public GameObject gameObject;
-		public Transform transform { get { return gameObject.GetComponent<Transform> (); } }
+		public Transform transform { get { return gameObject.transform; } }
 		public Camera camera { get { return gameObject.GetComponent<Camera> (); } }
 		public AudioSource audio { get { return gameObject.GetComponent<AudioSource> (); } }
 		public Animation animation { get { return gameObject.GetComponent<Animation> (); } }
@@ -253,9 +253,10 @@ namespace UnityEngine {
 			Collider[] colliders = objects.SelectMany (o => o.components.OfType<Collider> ()).ToArray ();
 			foreach (Collider t in colliders.Where (c => c.isTrigger)) {
 				foreach (Collider c in colliders.Where (c => c.gameObject != t.gameObject)) {
-					if (Overlap (t, c) && touching.Add ((t, c))) {
+					bool overlap = Overlap (t, c);
+					if (overlap && touching.Add ((t, c))) {
 						Send (t.gameObject, "OnTriggerEnter", c);
-					} else if (!Overlap (t, c) && touching.Remove ((t, c))) {
+					} else if (!overlap && touching.Remove ((t, c))) {
 						Send (t.gameObject, "OnTriggerExit", c);
 					}
 				}
