@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static UnityEngine.GameObject;
 
 // The game's jobs, played through the example's levels on the stand-in engine.
 public class GameTests {
@@ -21,10 +22,6 @@ public class GameTests {
 		Engine.LoadLevel ("prototype");
 		Engine.Run (0);
 		main = Find ("main").GetComponent<mainScript> ();
-	}
-
-	static GameObject Find (string name) {
-		return GameObject.Find (name);
 	}
 
 	static bool Shows (string text) {
