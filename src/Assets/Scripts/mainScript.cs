@@ -46,15 +46,10 @@ public class mainScript : UnityEngine.MonoBehaviour
 	
 	public virtual void Update ()
 	{
-		float e;
-		UnityEngine.Vector3 f;
 		UnityEngine.RenderSettings.fogColor = (UnityEngine.Color)((UnityEngine.Component)myCamera).camera.backgroundColor;
-		float a = (float)gameSpeed/(float)3;
-		UnityEngine.Vector3 b = (UnityEngine.Vector3)((UnityEngine.Component)speedHolder).transform.localScale;
-		float c;
-		UnityEngine.Vector3 d;
-		b.x = e = a;
-		((UnityEngine.Component)speedHolder).transform.localScale = f = b;
+		UnityEngine.Vector3 scale = speedHolder.localScale;
+		scale.x = gameSpeed/3;
+		speedHolder.localScale = scale;
 		POINTINC = (int)UnityEngine.Mathf.Round ((float)BASEINC*gameSpeed);
 		POINTINC = (int)((float)POINTINC + (float)UnityEngine.Mathf.Round (totCh/(float)10));
 		BASEROUND = (int)((float)175 + totCh*(float)5);
@@ -85,12 +80,9 @@ public class mainScript : UnityEngine.MonoBehaviour
 			} else if (!(totCh <= 100)) {
 				totCh = (float)100;
 			}
-			c = (float)72.908f + (float)0.50317f*totCh/(float)100;
-			d = (UnityEngine.Vector3)((UnityEngine.Component)numChirp).transform.position;
-			float g;
-			UnityEngine.Vector3 h;
-			d.x = g = c;
-			((UnityEngine.Component)numChirp).transform.position = h = d;
+			UnityEngine.Vector3 position = numChirp.position;
+			position.x = 72.908f + 0.50317f*totCh/100;
+			numChirp.position = position;
 			pauses = (float)5;
 			winner = (int)0;
 		} else if (state == 1) {
