@@ -23,7 +23,6 @@ public class birdScript : UnityEngine.MonoBehaviour
 	
 	public virtual void Update ()
 	{
-		bool c = (bool)true;
 		((UnityEngine.Component)this).animation["Take 001"].speed = Math.Max ((float)((UnityEngine.Component)this).audio.pitch, 0.1f) * (float)3;
 		mainScript.gameSpeed = (float)((UnityEngine.Component)this).audio.pitch;
 		if (mainScript.state != 1) {
@@ -38,14 +37,14 @@ public class birdScript : UnityEngine.MonoBehaviour
 		}
 		if (!((UnityEngine.Component)this).audio.isPlaying && !(nextChirp >= UnityEngine.Time.time)) {
 			if (mainScript.pauses == 0 || !mainScript.started) {
-				float a = (float)UnityEngine.Random.value*(float)2;
-				if (!(a >= 1)) {
-					float b = (float)UnityEngine.Mathf.Round (UnityEngine.Random.value*(float)(sounds.Length));
-					if (b == (float)(sounds.Length)) {
-						b = (float)0;
+				float chance = UnityEngine.Random.value*2;
+				if (!(chance >= 1)) {
+					float sound = UnityEngine.Mathf.Round (UnityEngine.Random.value*sounds.Length);
+					if (sound == sounds.Length) {
+						sound = 0;
 					}
-					((UnityEngine.Component)this).audio.clip = (UnityEngine.AudioClip)sounds[(int)((float)((int)b))];
-					((UnityEngine.Component)this).audio.Play ();
+					audio.clip = sounds[(int)sound];
+					audio.Play ();
 					numChirp++;
 					((UnityEngine.Component)((UnityEngine.Component)this).transform).animation.Play ();
 					thisHit = (bool)false;
@@ -55,7 +54,7 @@ public class birdScript : UnityEngine.MonoBehaviour
 			}
 		}
 		if (mainScript.state == 2) {
-			if (lJustHit == c) {
+			if (lJustHit) {
 				lJustHit = (bool)false;
 			}
 			if (UnityEngine.Input.GetKey ("l") && !lHit) {
@@ -65,7 +64,7 @@ public class birdScript : UnityEngine.MonoBehaviour
 				lHit = (bool)false;
 				lJustHit = (bool)false;
 			}
-			if (aJustHit == c) {
+			if (aJustHit) {
 				aJustHit = (bool)false;
 			}
 			if (UnityEngine.Input.GetKey ("a") && !aHit) {
