@@ -18,14 +18,14 @@ public class turnCam : UnityEngine.MonoBehaviour
 	
 	public virtual void OnTriggerEnter (UnityEngine.Collider @object)
 	{
-		if ((UnityEngine.Object)((UnityEngine.Component)@object).gameObject == (UnityEngine.Object)((UnityEngine.Component)playerHit).gameObject) {
+		if (@object.gameObject == playerHit.gameObject) {
 			((UnityEngine.Behaviour)((UnityEngine.Component)PCBack).camera).enabled = (bool)true;
 		}
 	}
 	
 	public virtual void OnTriggerExit (UnityEngine.Collider @object)
 	{
-		if ((UnityEngine.Object)((UnityEngine.Component)@object).gameObject == (UnityEngine.Object)((UnityEngine.Component)playerHit).gameObject) {
+		if (@object.gameObject == playerHit.gameObject) {
 			((UnityEngine.Behaviour)((UnityEngine.Component)PCBack).camera).enabled = (bool)false;
 		}
 	}
